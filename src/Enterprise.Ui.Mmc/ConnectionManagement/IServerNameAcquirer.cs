@@ -1,0 +1,7 @@
+using System;
+
+namespace Enterprise.Ui.Mmc.ConnectionManagement {
+  public interface IServerNameAcquirer {
+    void AcquireServerName( Action<String> serverNameAquiredContinuation );
+  }
+}

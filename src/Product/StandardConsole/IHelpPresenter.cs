@@ -1,0 +1,5 @@
+namespace Enterprise.Ui.Mmc.HelpPresenting {
+  public interface IHelpPresenter {
+    void ShowHelpTopic( string helpTopic );
+  }
+}

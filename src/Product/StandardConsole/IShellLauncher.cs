@@ -1,0 +1,5 @@
+namespace Enterprise.Ui.Mmc {
+  public interface IShellLauncher {
+    void Launch( string objectToLaunch );
+  }
+}

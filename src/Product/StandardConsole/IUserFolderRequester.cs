@@ -1,0 +1,7 @@
+using System;
+
+namespace Enterprise.Ui.Mmc.InputServices {
+  public interface IUserFolderRequester {
+    void RequestFolder( Action<string> folderProvidedContinuation, Boolean canCreateNewFolder = true );
+  }
+}

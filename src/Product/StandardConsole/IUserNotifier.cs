@@ -1,0 +1,5 @@
+namespace Enterprise.Ui.Mmc {
+  public interface IUserNotifier {
+    void Notify( NotificationViewModel notification );
+  }
+}

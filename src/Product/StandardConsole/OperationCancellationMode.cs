@@ -1,0 +1,8 @@
+namespace Enterprise.Ui.Mmc {
+  public enum OperationCancellationMode {
+    NonCancellable,
+    Cancellable,
+    ImmediatelyCancellable,
+    HideOnly
+  }
+}

@@ -1,0 +1,6 @@
+namespace Enterprise.Ui.Mmc {
+  public enum SelectionMode {
+    Single,
+    Multi
+  }
+}
