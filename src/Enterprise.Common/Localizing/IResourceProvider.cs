@@ -1,0 +1,5 @@
+namespace Enterprise.Common.Localizing {
+  public interface IResourceProvider {
+    string GetString( string name );
+  }
+}

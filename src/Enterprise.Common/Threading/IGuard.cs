@@ -1,0 +1,7 @@
+using System;
+
+namespace Enterprise.Common.Threading {
+  public interface IGuard {
+    void ExecuteGuarded( Action action );
+  }
+}
