@@ -46,7 +46,6 @@ namespace Enterprise.Ui.Mmc {
 
     public void SubscribeOnRefreshing( Action action ) {
       _refreshing += Weak.Action( action );
-      ScopeNodeServices.Refreshing += Weak.Action( action );
 
       // Ensure that this handler is subscribed only once.
       ScopeNodeServices.Refreshing -= SetupResultPaneAfterPreviousErrorAndRefresh;
@@ -89,6 +88,7 @@ namespace Enterprise.Ui.Mmc {
 
           // Stop listening for user requests for scope node selection.
           GlobalScopeNodeSelectionManager.ScopeNodeSelectionRequested -= SelectNode;
+          ScopeNodeServices.Refreshing -= SetupResultPaneAfterPreviousErrorAndRefresh;
         } );
       DropEventSubscriptions();
     }
@@ -115,11 +115,13 @@ namespace Enterprise.Ui.Mmc {
     }
 
     private void SetupResultPaneAfterPreviousErrorAndRefresh() {
-      if ( _resultPaneCreatedSuccessfully ) {
-        return;
-      }
-      SetupResultPane();
-      _refreshing();
+      ScopeNodeServices.ConsoleShutdownLock.ExecuteGuarded(
+        () => {
+          if ( !_resultPaneCreatedSuccessfully ) {
+            SetupResultPane();
+          }
+          _refreshing();
+        } );
     }
 
     private void SetResultPaneControl( Control resultPaneControl ) {
