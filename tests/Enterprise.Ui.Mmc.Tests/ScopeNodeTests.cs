@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Microsoft.ManagementConsole;
 using Xunit;
@@ -76,6 +77,21 @@ namespace Enterprise.Ui.Mmc.Tests {
     }
 
     [Fact]
+    public void RefreshSubscribersAreHeldWeakly() {
+      Show( new TestNode( _fakes ) {
+        Create = host => {
+          SubscribeShortLivedHandler( host );
+          return new Label();
+        }
+      } );
+      GC.Collect();
+      GC.WaitForPendingFinalizers();
+
+      _console.RefreshView();
+      Assert.Empty( _log );
+    }
+
+    [Fact]
     public void NodeIsSelectedInEveryLiveView() {
       var first = new TestNode( _fakes, "first" );
       var second = new TestNode( _fakes, "second" );
@@ -120,6 +136,12 @@ namespace Enterprise.Ui.Mmc.Tests {
 
     private Action Log( string name ) {
       return () => _log.Add( name + ( _fakes.Guarding ? "" : " unguarded" ) );
+    }
+
+    [MethodImpl( MethodImplOptions.NoInlining )]
+    private void SubscribeShortLivedHandler( IMmcControlHost host ) {
+      var name = "collected";
+      host.SubscribeOnRefreshing( () => _log.Add( name ) );
     }
 
     private void Refreshed() {
