@@ -98,7 +98,7 @@ namespace Enterprise.Ui.Mmc {
         () => {
           Control.Dock = DockStyle.Fill;
           SetupResultPane();
-          MmmResultPaneReadinessSignaller.SignalMmcResultPaneReady();
+          MmcResultPaneReadinessSignaller.SignalMmcResultPaneReady();
         } );
     }
 

@@ -2,7 +2,7 @@ using System;
 using Enterprise.Common;
 
 namespace Enterprise.Ui.Mmc {
-  public static class MmmResultPaneReadinessSignaller {
+  public static class MmcResultPaneReadinessSignaller {
     private static Action _onMmcResultPaneReadyAction = Actions.DoNothing;
 
     public static void SetActionOnMmcResultPaneReady( Action action ) {

@@ -21,7 +21,7 @@ namespace Enterprise.Ui.Mmc.Tests {
     public void SelectedNodeShowsItsControlDockedInTheResultPane() {
       var control = new Label();
       var ready = 0;
-      MmmResultPaneReadinessSignaller.SetActionOnMmcResultPaneReady( () => ready++ );
+      MmcResultPaneReadinessSignaller.SetActionOnMmcResultPaneReady( () => ready++ );
 
       var view = Show( new TestNode( _fakes ) { Create = host => control } );
 
