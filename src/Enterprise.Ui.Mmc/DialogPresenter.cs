@@ -27,18 +27,18 @@ namespace Enterprise.Ui.Mmc {
         messageBoxParameters.Text, messageBoxParameters.Caption, messageBoxParameters.Buttons, messageBoxParameters.Icon, messageBoxParameters.DefaultButton, messageBoxParameters.Options );
     }
 
-    private DialogResult ShowModal( Func<DialogResult> showFirstLevelDialog, Func<Console, DialogResult> showNotFirstLevelDialog ) {
+    private DialogResult ShowModal( Func<DialogResult> showNotFirstLevelDialog, Func<Console, DialogResult> showFirstLevelDialog ) {
       if ( !_currentlyShowingModalDialog ) {
         try {
           _currentlyShowingModalDialog = true;
-          return showNotFirstLevelDialog( _console );
+          return showFirstLevelDialog( _console );
         }
         finally {
           _currentlyShowingModalDialog = false;
         }
       }
       else {
-        return showFirstLevelDialog();
+        return showNotFirstLevelDialog();
       }
     }
   }
