@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 
@@ -17,7 +18,7 @@ namespace Enterprise.Ui.Mmc {
         };
         Process.Start( processStartInfo );
       }
-      catch ( System.ComponentModel.Win32Exception e ) {
+      catch ( Win32Exception e ) {
         if ( e.NativeErrorCode == 1155 ) {
           return;
         }
