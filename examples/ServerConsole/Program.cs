@@ -51,13 +51,13 @@ namespace ServerConsole {
 
     public IUserNotifier Notifier { get; private set; }
 
-    public void AcquireServerName( Action<string> serverNameAquiredContinuation ) {
+    public void AcquireServerName( Action<string> serverNameAcquiredContinuation ) {
       var nameBox = new TextBox { Dock = DockStyle.Top };
       var ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
       var form = new Form { Text = "Server name", Height = 100, AcceptButton = ok };
       form.Controls.AddRange( new Control[] { nameBox, ok } );
       if ( _dialogPresenter.ShowDialog( form ) == DialogResult.OK ) {
-        serverNameAquiredContinuation( nameBox.Text );
+        serverNameAcquiredContinuation( nameBox.Text );
       }
     }
 

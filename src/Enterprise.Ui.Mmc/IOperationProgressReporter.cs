@@ -9,7 +9,7 @@ namespace Enterprise.Ui.Mmc {
     IOperationTracker,
     IDisposable {
     /// <summary>
-    /// Indicates that the operation has completed sucessfully.
+    /// Indicates that the operation has completed successfully.
     /// </summary>
     void ReportCompletion();
   }

@@ -16,10 +16,10 @@ namespace Enterprise.Ui.Mmc {
     IControlFactory {
     private readonly IGeneralErrorPresenter _errorPresenter;
 
-    protected MmcScopeNode( IGeneralErrorPresenter errorPresenter, IGuard productConsoleShutdownLock, bool hideExpandIcon = true )
+    protected MmcScopeNode( IGeneralErrorPresenter errorPresenter, IGuard consoleShutdownLock, bool hideExpandIcon = true )
       : base( hideExpandIcon ) {
       _errorPresenter = errorPresenter;
-      ConsoleShutdownLock = productConsoleShutdownLock;
+      ConsoleShutdownLock = consoleShutdownLock;
 
       var formViewDescription = new FormViewDescription( typeof( ResultPaneHolder ) ) {
         ViewType = typeof( MmcControlHost ),

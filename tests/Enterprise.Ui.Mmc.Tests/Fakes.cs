@@ -33,8 +33,8 @@ namespace Enterprise.Ui.Mmc.Tests {
     public string HelpTopic;
     public MessageBoxParameters MessageBox;
 
-    public void AcquireServerName( Action<string> serverNameAquiredContinuation ) {
-      serverNameAquiredContinuation( ServerName );
+    public void AcquireServerName( Action<string> serverNameAcquiredContinuation ) {
+      serverNameAcquiredContinuation( ServerName );
     }
 
     public void RequestConfirmation( string question, Action confirmationGrantedContinuation, ConfirmationDefaultMessageBoxButton defaultButton ) {

@@ -2,6 +2,6 @@ using System;
 
 namespace Enterprise.Ui.Mmc.ConnectionManagement {
   public interface IServerNameAcquirer {
-    void AcquireServerName( Action<String> serverNameAquiredContinuation );
+    void AcquireServerName( Action<String> serverNameAcquiredContinuation );
   }
 }
