@@ -18,7 +18,7 @@ namespace Enterprise.Ui.Mmc {
 
     #region IMmcControlHost implementation
 
-    public IMmcSelectionData SelectionData { get; private set; }
+    public new IMmcSelectionData SelectionData { get; private set; }
 
     public event Action Showing {
       add { _showing += value; }
